@@ -12,6 +12,7 @@ public class GameManager : MonoBehaviour {
 	public CymeVoStudio mCymeVo;
 	public AudioSource mAudioSource;
 	public AudioClip bgMusic;
+	public AudioClip levelCompleteSound;
 	private int starsRecieved;
 	public GameObject[] onStars;
 	public TimeManager mTimeManager;
@@ -180,17 +181,14 @@ public class GameManager : MonoBehaviour {
 
 	public void restartGame(bool isDie) 
 	{ 
-		// On death the restart only happens inside the video callback; when HaveVideo is false
-		// nothing loads.
-		if (isDie) {
-			if (LorroFenAdManager.Instance.HaveVideo ("failed")) {
+		// On death the "failed" video plays first when there is one; the restart follows in its callback.
+		if (isDie && LorroFenAdManager.Instance.HaveVideo ("failed")) {
 				LorroFenAdManager.Instance.PlayLorroFenVideo ("failed", (succ) => {
 					// Scene is static and survives the load, telling the AllScenes scene which
 					// screen to open.
 					Scene = 1;
 					Application.LoadLevel ("AllScenes"); 
 				});
-			}
 		}
 		else {
 			Scene = 1;
@@ -232,6 +230,8 @@ public class GameManager : MonoBehaviour {
 
 	public void playLevelCompleteSounds()
 	{  
+		mAudioSource.clip = levelCompleteSound;
+		mAudioSource.Play ();
 	} 
 
 	void showOnStars(int number) 

@@ -84,10 +84,10 @@ public class Prise : MonoBehaviour
 
 	public void OnStar(int starCount)
 	{
-		// starCount must not exceed star.Length; stars already lit are never turned off.
-		for (int i = 0; i < starCount; i++)
+		// The first starCount stars light up and the others go off.
+		for (int i = 0; i < star.Length; i++)
 		{
-			star[i].SetActive(true);
+			star[i].SetActive(i < starCount);
 		}
 
 		PlayerPrefs.SetInt("star", starCount);

@@ -17,10 +17,12 @@ public class SocailManager : MonoBehaviour {
 
 	void Start()
 	{
-		StartMenuScene.SetActive(true);
+		// GameManager.Scene picks the screen: 0 the start menu; 1 (restart) and 2 (next level) the
+		// loading screen, which loads the level.
+		StartMenuScene.SetActive(GameManager.Scene == 0);
 		ShopScene.SetActive(false);
 		levelSelectionScene.SetActive(false);
-		loadingScene.SetActive(false);
+		loadingScene.SetActive(GameManager.Scene != 0);
 		// Sound defaults to on for a first launch.
 		if (!PlayerPrefs.HasKey ("SoundControll")) {
 			PlayerPrefs.SetInt("SoundControll",1);
@@ -40,8 +42,17 @@ public class SocailManager : MonoBehaviour {
 
 	void Update()
 	{
+		// After 5 seconds the first press expires and the next one warns again.
+		if (_isFirstExit == false)
+		{
+			_intervalExitTime += Time.deltaTime;
+			if (_intervalExitTime > 5)
+			{
+				_isFirstExit = true;
+				_intervalExitTime = 0;
 
-
+			}
+		}
 	}
 
 	public void SoundOn(){
@@ -90,18 +101,6 @@ public class SocailManager : MonoBehaviour {
 			LorroFenAdManager.Instance.ShowExit();
 			_isFirstExit = true;
 			_intervalExitTime = 0;
-		}
-		// The timeout is only checked during a call, so it advances by a single frame's delta per
-		// press.
-		if (_isFirstExit == false)
-		{
-			_intervalExitTime += Time.deltaTime;
-			if (_intervalExitTime > 5)
-			{
-				_isFirstExit = true;
-				_intervalExitTime = 0;
-
-			}
 		}
 	}
 }
