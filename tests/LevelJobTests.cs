@@ -146,17 +146,13 @@ public class LevelJobTests : HostRun
 	public void J22_RestartFromPauseAndAfterDeathWithOrWithoutVideo()
 	{
 		ToLevel();
-		foreach (var restart in new[] { "click Pause", "trigger FailZone Truck1", "no video" }) {
-			if (restart == "no video") {
-				LorroFenAdManager.Instance.hasVideo = false;
-				Do("trigger FailZone Truck1");
-			}
-			else
-				Do(restart);
+		foreach (var (cause, video) in new[] { ("click Pause", false), ("trigger FailZone Truck1", true), ("trigger FailZone Truck1", false) }) {
+			LorroFenAdManager.Instance.hasVideo = video;
+			Do(cause);
 			var level = Find("GameManager");
 			Said();
 			Do("click Restart", "wait 1");
-			Assert.Equal(restart == "trigger FailZone Truck1", Said().Contains("video failed"));
+			Assert.Equal(video, Said().Contains("video failed"));
 			Assert.Equal(4, Application.loadedLevel);
 			Assert.NotSame(level, Find("GameManager"));
 			Assert.True(Shown("ObjectiveMenu") && Shown("LevelItems1"));

@@ -79,7 +79,7 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static int loadedLevel => Engine.loadedLevel;
-		public static void LoadLevel(string name) => Engine.LoadScene(Engine.IndexOf(name));
+		public static void LoadLevel(string name) => SceneManagement.SceneManager.LoadScene(name);
 		public static AsyncOperation LoadLevelAsync(string name) => Engine.LoadAsync(name);
 		public static void OpenURL(string url) => Debug.Log("open " + url);
 	}
