@@ -66,7 +66,7 @@ public class CheckTouchinputShowAd : MonoBehaviour
 		}
 		if (_isFirstExit == false)
 		{
-			_intervalExitTime += Time.deltaTime;
+			_intervalExitTime += Time.unscaledDeltaTime;
 			// After 5 seconds the warning expires and the next Escape counts as a first press
 			// again.
 			if (_intervalExitTime > 5)

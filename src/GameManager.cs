@@ -218,6 +218,8 @@ public class GameManager : MonoBehaviour {
 	/// </summary>
 	public void levelComplete() 
 	{ 
+		if (isPlayerReached)
+			return;
 		LorroFenAdManager.Instance.ShowInterstitial("end");
 		levelCompleteMenu.SetActive (true); 
 		cashEarned (PlayerPositionManager.currentLevel);

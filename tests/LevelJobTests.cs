@@ -113,6 +113,8 @@ public class LevelJobTests : HostRun
 		Assert.True(Shown("Star1") && Shown("Star2") && Shown("Star3"));
 		Assert.Equal(3, PlayerPrefs.GetInt("levelOneStars"));
 		Assert.Equal(1, PlayerPrefs.GetInt("levelTwo"));
+		Do("collide Destination Truck1");
+		Assert.Equal(1500, PlayerPrefs.GetInt("playerCash"));
 	}
 
 	[Fact]

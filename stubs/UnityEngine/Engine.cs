@@ -106,6 +106,7 @@ namespace UnityEngine
 			Input.touchCount = touchNext ? 1 : 0;
 			escape = escapeNext;
 			touchNext = escapeNext = false;
+			Time.unscaledDeltaTime = FrameLength;
 			Time.deltaTime = FrameLength * Time.timeScale;
 			Time.time += Time.deltaTime;
 			var live = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<MonoBehaviour>().Where(b => b.awoken).ToList();

@@ -7,7 +7,7 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		public static float deltaTime, time, timeScale = 1;
+		public static float deltaTime, unscaledDeltaTime, time, timeScale = 1;
 	}
 
 	public enum KeyCode { Escape }
