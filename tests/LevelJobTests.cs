@@ -7,7 +7,7 @@ public class LevelJobTests : HostRun
 	static string TextOf(string name) => Find(name).GetComponent<Text>().text;
 
 	[Fact]
-	public void J15_LevelStartsOnItsObjectiveThenPlacesThePlayer()
+	public void LevelStartsOnItsObjectiveThenPlacesThePlayer()
 	{
 		ToMenu();
 		Do("click Play", "click Level1", "wait 1");
@@ -29,7 +29,7 @@ public class LevelJobTests : HostRun
 	}
 
 	[Fact]
-	public void J16_TimerCountsDownWhenUnpausedAndTimesUpAtZero()
+	public void TimerCountsDownWhenUnpausedAndTimesUpAtZero()
 	{
 		ToMenu();
 		Do("click Play", "click Level1", "wait 1", "wait 5");
@@ -44,7 +44,7 @@ public class LevelJobTests : HostRun
 	}
 
 	[Fact]
-	public void J17_PauseSlowsTimeAndStopsTheTimerUntilResume()
+	public void PauseSlowsTimeAndStopsTheTimerUntilResume()
 	{
 		ToLevel();
 		Do("click Pause");
@@ -60,7 +60,7 @@ public class LevelJobTests : HostRun
 	}
 
 	[Fact]
-	public void J18_SettingsSwitchMusicAndQuality()
+	public void SettingsSwitchMusicAndQuality()
 	{
 		ToLevel();
 		Do("click Settings", "click MusicOn");
@@ -81,7 +81,7 @@ public class LevelJobTests : HostRun
 	}
 
 	[Fact]
-	public void J19_ArrivalSwitchesCameraPlaysSoundStopsTruckThenCompletes()
+	public void ArrivalSwitchesCameraPlaysSoundStopsTruckThenCompletes()
 	{
 		ToLevel();
 		Do("trigger Destination Opponent");
@@ -100,7 +100,7 @@ public class LevelJobTests : HostRun
 	}
 
 	[Fact]
-	public void J20_CollisionCompletesAtOnceWithCashStarsAndUnlock()
+	public void CollisionCompletesAtOnceWithCashStarsAndUnlock()
 	{
 		ToMenu();
 		PlayerPrefs.SetInt("playerCash", 500);
@@ -118,7 +118,7 @@ public class LevelJobTests : HostRun
 	}
 
 	[Fact]
-	public void J20_LessTimeLeftEarnsFewerStarsAndTheClockStops()
+	public void LessTimeLeftEarnsFewerStarsAndTheClockStops()
 	{
 		ToLevel();
 		Do("wait 50", "collide Destination Truck1");
@@ -130,7 +130,7 @@ public class LevelJobTests : HostRun
 	}
 
 	[Fact]
-	public void J21_NextLevelSavesCashAndLoadsTheNextLevel()
+	public void NextLevelSavesCashAndLoadsTheNextLevel()
 	{
 		ToLevel();
 		Do("collide Destination Truck1", "click NextLevel");
@@ -145,7 +145,7 @@ public class LevelJobTests : HostRun
 	}
 
 	[Fact]
-	public void J22_RestartFromPauseAndAfterDeathWithOrWithoutVideo()
+	public void RestartFromPauseAndAfterDeathWithOrWithoutVideo()
 	{
 		ToLevel();
 		foreach (var (cause, video) in new[] { ("click Pause", false), ("trigger FailZone Truck1", true), ("trigger FailZone Truck1", false) }) {
@@ -163,7 +163,7 @@ public class LevelJobTests : HostRun
 	}
 
 	[Fact]
-	public void J23_HomeOpensTheStartMenu()
+	public void HomeOpensTheStartMenu()
 	{
 		ToLevel();
 		Do("click Pause", "click Home");
@@ -173,7 +173,7 @@ public class LevelJobTests : HostRun
 	}
 
 	[Fact]
-	public void J24_OpponentWinSlowsTimeAndFailureOpensTheFailedMenu()
+	public void OpponentWinSlowsTimeAndFailureOpensTheFailedMenu()
 	{
 		ToLevel();
 		Do("trigger OpponentGoal Opponent");
@@ -184,7 +184,7 @@ public class LevelJobTests : HostRun
 	}
 
 	[Fact]
-	public void J24_OpponentWinAfterArrivalLeavesTimeAlone()
+	public void OpponentWinAfterArrivalLeavesTimeAlone()
 	{
 		ToLevel();
 		Do("collide Destination Truck1", "trigger OpponentGoal Opponent");
@@ -192,7 +192,7 @@ public class LevelJobTests : HostRun
 	}
 
 	[Fact]
-	public void J25_SuspensionSitsAboveItsWheel()
+	public void SuspensionSitsAboveItsWheel()
 	{
 		ToLevel();
 		Find("Wheel").transform.localPosition = new Vector3(0, 0.5f, 0);

@@ -7,7 +7,7 @@ using Xunit;
 public class MenuJobTests : HostRun
 {
 	[Fact]
-	public void J1_SplashOpensStartMenuAfterFourSeconds()
+	public void SplashOpensStartMenuAfterFourSeconds()
 	{
 		Do("wait 3.9");
 		Assert.True(Shown("Splash"));
@@ -17,7 +17,7 @@ public class MenuJobTests : HostRun
 	}
 
 	[Fact]
-	public void J2_FirstLaunchSeedsPrefsAndVolumeFollowsThem()
+	public void FirstLaunchSeedsPrefsAndVolumeFollowsThem()
 	{
 		ToMenu();
 		Assert.Equal(1, PlayerPrefs.GetInt("SoundControll", -1));
@@ -29,7 +29,7 @@ public class MenuJobTests : HostRun
 	}
 
 	[Fact]
-	public void J3_SoundButtonsSwapStoreAndSetVolume()
+	public void SoundButtonsSwapStoreAndSetVolume()
 	{
 		ToMenu();
 		Do("click SoundOff");
@@ -47,7 +47,7 @@ public class MenuJobTests : HostRun
 	}
 
 	[Fact]
-	public void J4_J5_LinkOpensAndPlayerNameIsStored()
+	public void LinkOpensAndPlayerNameIsStored()
 	{
 		ToMenu();
 		Do("click MoreGames", "click Name");
@@ -56,7 +56,7 @@ public class MenuJobTests : HostRun
 	}
 
 	[Fact]
-	public void J6_QuitAndEscapeLeaveOnSecondPressWithinFiveSeconds()
+	public void QuitAndEscapeLeaveOnSecondPressWithinFiveSeconds()
 	{
 		ToMenu();
 		foreach (var press in new[] { "click Quit", "key escape" }) {
@@ -72,7 +72,7 @@ public class MenuJobTests : HostRun
 	}
 
 	[Fact]
-	public void J7_IdleAdAfterThirtySecondsWithoutTouch()
+	public void IdleAdAfterThirtySecondsWithoutTouch()
 	{
 		ToMenu();
 		Do("wait 25", "touch", "wait 25", "click Play", "wait 25");
@@ -82,7 +82,7 @@ public class MenuJobTests : HostRun
 	}
 
 	[Fact]
-	public void J8_RatingPanelLightsThePickAndOpensMarketForFourOrFive()
+	public void RatingPanelLightsThePickAndOpensMarketForFourOrFive()
 	{
 		ToMenu();
 		Do("click RateUs", "click Star5", "click Star2");
@@ -97,7 +97,7 @@ public class MenuJobTests : HostRun
 	}
 
 	[Fact]
-	public void J8_CloseButtonsAndFiveStarRewardHideTheRateUsButton()
+	public void CloseButtonsAndFiveStarRewardHideTheRateUsButton()
 	{
 		ToMenu();
 		Do("click RateUs", "click ClosePanel");
@@ -112,7 +112,7 @@ public class MenuJobTests : HostRun
 	}
 
 	[Fact]
-	public void J9_OneMusicThroughTheMenusAndNoneInTheLevel()
+	public void OneMusicThroughTheMenusAndNoneInTheLevel()
 	{
 		ToMenu();
 		var music = Find("Music");
@@ -123,7 +123,7 @@ public class MenuJobTests : HostRun
 	}
 
 	[Fact]
-	public void J10_J12_PlayOpensLevelSelectionWhichGoesBackOrToTheShop()
+	public void PlayOpensLevelSelectionWhichGoesBackOrToTheShop()
 	{
 		ToMenu();
 		Do("click Play");
@@ -137,7 +137,7 @@ public class MenuJobTests : HostRun
 	}
 
 	[Fact]
-	public void J11_LevelsOpenByStoredKeyAndShowStoredStars()
+	public void LevelsOpenByStoredKeyAndShowStoredStars()
 	{
 		PlayerPrefs.SetInt("levelTwo", 1);
 		PlayerPrefs.SetInt("levelOneStars", 2);
@@ -153,7 +153,7 @@ public class MenuJobTests : HostRun
 	}
 
 	[Fact]
-	public void J13_ShopCyclesChoosesAndTheChosenTruckDrives()
+	public void ShopCyclesChoosesAndTheChosenTruckDrives()
 	{
 		ToMenu();
 		Do("click Play", "click LevelShop", "click Left");
@@ -168,7 +168,7 @@ public class MenuJobTests : HostRun
 	}
 
 	[Fact]
-	public void J13_ShopBackLoadsTheStartMenu()
+	public void ShopBackLoadsTheStartMenu()
 	{
 		ToMenu();
 		Do("click Play", "click LevelShop", "click ShopBack");
@@ -177,7 +177,7 @@ public class MenuJobTests : HostRun
 	}
 
 	[Fact]
-	public void J14_LoadingScreenFollowsProgressThenLoadsTheLevel()
+	public void LoadingScreenFollowsProgressThenLoadsTheLevel()
 	{
 		PlayerPrefs.SetInt("levelTwo", 1);
 		ToMenu();
