@@ -112,14 +112,14 @@ public class LevelLockManager : MonoBehaviour {
 		levelOneStars =  PlayerPrefs.GetInt ("levelOneStars");
 		Debug.Log (levelOneStars + " This is we get from Prefs for stars");
 		levelTwoStars =  PlayerPrefs.GetInt ("levelTwoStars");
-		levelThreeStars =  PlayerPrefs.GetInt ("levelThreeStars");;
-		levelFourStars =  PlayerPrefs.GetInt ("levelFourStars");;
-		levelFiveStars =  PlayerPrefs.GetInt ("levelFiveStars");;
-		levelSixStars =  PlayerPrefs.GetInt ("levelSixStars");;
-		levelSevenStars =  PlayerPrefs.GetInt ("levelSevenStars");;
-		levelEightStars =  PlayerPrefs.GetInt ("levelEightStars");;
-		levelNineStars =  PlayerPrefs.GetInt ("levelNineStars");;
-		levelTenStars =  PlayerPrefs.GetInt ("levelTenStars");;
+		levelThreeStars =  PlayerPrefs.GetInt ("levelThreeStars");
+		levelFourStars =  PlayerPrefs.GetInt ("levelFourStars");
+		levelFiveStars =  PlayerPrefs.GetInt ("levelFiveStars");
+		levelSixStars =  PlayerPrefs.GetInt ("levelSixStars");
+		levelSevenStars =  PlayerPrefs.GetInt ("levelSevenStars");
+		levelEightStars =  PlayerPrefs.GetInt ("levelEightStars");
+		levelNineStars =  PlayerPrefs.GetInt ("levelNineStars");
+		levelTenStars =  PlayerPrefs.GetInt ("levelTenStars");
 	}
 
 	void allLevelStars()

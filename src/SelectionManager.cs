@@ -66,10 +66,9 @@ public class SelectionManager : MonoBehaviour {
 
 	public void moveRight()
 	{
+		// Wraps from the last vehicle to the first.
 		if (index >= 2) {
-			// Set to -1 and then incremented, which wraps to 0.
-			index = -1;
-			index++;
+			index = 0;
 		}
 		else
 		{
