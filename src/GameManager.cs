@@ -226,7 +226,7 @@ public class GameManager : MonoBehaviour {
 		isPlayerReached = true; 
 		starsRecieved = mTimeManager.givingStars (); 
 		showOnStars (starsRecieved); 
-		savingStartToPrefs (PlayerPositionManager.currentLevel); 
+		savingStarsToPrefs (PlayerPositionManager.currentLevel); 
 		unlockLevels (PlayerPositionManager.currentLevel); 
 	} 
 
@@ -254,7 +254,7 @@ public class GameManager : MonoBehaviour {
 	/// Keys must match those read by LevelLockManager.gettingStarValues; a replay overwrites the
 	/// earlier star count.
 	/// </summary>
-	void savingStartToPrefs(int number)
+	void savingStarsToPrefs(int number)
 	{ 
 		switch (number) 
 		{
