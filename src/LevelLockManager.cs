@@ -27,7 +27,7 @@ public class LevelLockManager : MonoBehaviour {
 	private int levelTenStars;
 
 	private int levelTwo;
-	private int levelThere;
+	private int levelThree;
 	private int levelFour;
 	private int levelFive;
 	private int levelSix;
@@ -50,7 +50,7 @@ public class LevelLockManager : MonoBehaviour {
 	{		
 		// A missing key reads as 0, meaning locked.
 		levelTwo = PlayerPrefs.GetInt ("levelTwo");
-		levelThere = PlayerPrefs.GetInt ("levelThere");
+		levelThree = PlayerPrefs.GetInt ("levelThere");
 		levelFour = PlayerPrefs.GetInt ("levelFour");
 		levelFive = PlayerPrefs.GetInt ("levelFive");
 		levelSix = PlayerPrefs.GetInt ("levelSix");
@@ -65,7 +65,7 @@ public class LevelLockManager : MonoBehaviour {
 	{
 		// The order must match the buttons array, whose first entry is the level-two button.
 		levelLocks [0] = levelTwo;
-		levelLocks [1] = levelThere;
+		levelLocks [1] = levelThree;
 		levelLocks [2] = levelFour;
 		levelLocks [3] = levelFive;
 		levelLocks [4] = levelSix;
